@@ -28,6 +28,7 @@ public class playerdamage : MonoBehaviour
        if(damage)
        {
            PlayerHealth.player.TakeDamage(0.1f);
+           damageImage.color = flashColour;
        }
        else if(!damage)
        {
