@@ -57,7 +57,7 @@ public static class Scenes
     public static void MainMenuScene()
     {
         MainMenu menu = new GameObject("Canvas").AddComponent<MainMenu>();
-        menu.continuebtn = new GameObject("Continue").AddComponent<Button>();
+        menu.continuebtn = Hidden<Button>("Continue");
         menu.Yes_No = Hidden<Image>("Yes_No");
     }
 
