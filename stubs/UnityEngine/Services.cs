@@ -45,8 +45,11 @@ namespace UnityEngine
         public static string GetString(string key) => prefs.TryGetValue(key, out string value) ? value : "";
         public static void SetFloat(string key, float value) => SetString(key, value.ToString(CultureInfo.InvariantCulture));
 
+        // The file is written only when a value changes: the scripts set some every frame.
         public static void SetString(string key, string value)
         {
+            if (prefs.TryGetValue(key, out string old) && old == value)
+                return;
             prefs[key] = value;
             Save();
         }
