@@ -24,12 +24,19 @@ public static class Program
         Input.held.Remove(key);
     }
 
-    static void Cast(string tag)
+    // Turns the player's camera to the point and clicks: the hook is cast from the camera's centre.
+    public static throwhook Cast(Vector3 at)
     {
         throwhook hook = Find<throwhook>();
-        GameObject item = GameObject.FindGameObjectWithTag(tag);
-        hook.fpsCam.transform.rotation = Quaternion.LookRotation(item.transform.position - hook.fpsCam.transform.position);
+        hook.fpsCam.transform.rotation = Quaternion.LookRotation(at - hook.fpsCam.transform.position);
         Click(KeyCode.Mouse0);
+        return hook;
+    }
+
+    static void Collect(string tag)
+    {
+        GameObject item = GameObject.FindGameObjectWithTag(tag);
+        Cast(item.transform.position);
         Play(600, () => !item.activeSelf);
         Console.WriteLine($"hook: {tag} collected; stones {GameManager.instance.stonecount}, health {PlayerHealth.player.currentHealth:F1}");
     }
@@ -60,8 +67,8 @@ public static class Program
         Console.WriteLine($"menu: No, Yes/No box shown {menu.Yes_No.gameObject.activeSelf}");
         menu.newgame();
         Engine.Frame();
-        Cast("Stone");
-        Cast("Fish");
+        Collect("Stone");
+        Collect("Fish");
         Walk(new Vector3(0f, 1f, -20f), "in", 60);
         Walk(new Vector3(0f, 1f, 0f), "out", 60);
 

@@ -31,14 +31,6 @@ public class JobTests
             Engine.Frame();
     }
 
-    static throwhook Cast(Vector3 at)
-    {
-        throwhook hook = Find<throwhook>();
-        hook.fpsCam.transform.rotation = Quaternion.LookRotation(at - hook.fpsCam.transform.position);
-        Click(KeyCode.Mouse0);
-        return hook;
-    }
-
     [Fact]
     public void MainMenuContinuesStartsOverAndConfirmsQuit()
     {
@@ -189,10 +181,11 @@ public class JobTests
     public void ThrowOnceAndRaycastTheBox()
     {
         Load(2);
+        TextWriter standard = System.Console.Out;
         StringWriter console = new StringWriter();
         System.Console.SetOut(console);
         Find<test>().RaycastHit();
-        System.Console.SetOut(new StreamWriter(System.Console.OpenStandardOutput()) { AutoFlush = true });
+        System.Console.SetOut(standard);
         Assert.Contains("Raycasting successful", console.ToString());
         Click(KeyCode.Mouse0);
         Click(KeyCode.Mouse0);

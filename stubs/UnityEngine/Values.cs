@@ -40,7 +40,6 @@ namespace UnityEngine
     {
         internal Vector3 euler;
 
-        public static Quaternion identity => new Quaternion();
         public static Quaternion Euler(float x, float y, float z) => new Quaternion { euler = new Vector3(x, y, z) };
 
         public static Quaternion LookRotation(Vector3 forward) =>
