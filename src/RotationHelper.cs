@@ -17,7 +17,7 @@ public class RotationHelper : MonoBehaviour
 	{
 		// Adds rotation degrees about local X every duration seconds, at a constant rate and
 		// looping forever.
-		transform.DORotate(new Vector3(rotation,0f,0f), duration, RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetLoops(-1);	
+		transform.DORotate(new Vector3(rotation,0f,0f), duration, RotateMode.LocalAxisAdd).SetEase(Ease.Linear).SetLoops(-1, LoopType.Incremental);	
 	}
 
 	#endregion

@@ -15,10 +15,6 @@ public class test : MonoBehaviour
     // Start is called before the first frame update.
     void Start()
     {
-       // A viewport z of 0 puts the ray origin at the camera itself, pointing straight out of the
-       // screen centre.
-       rayOrigin = fpsCam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0f));
-       ray = new Ray(rayOrigin, fpsCam.transform.forward);
     }
 
     // Update is called once per frame.
@@ -37,6 +33,10 @@ public class test : MonoBehaviour
     }
     public void RaycastHit()
     {
+       // A viewport z of 0 puts the ray origin at the camera itself, pointing straight out of the
+       // screen centre, from the camera's pose at the time of the call.
+       rayOrigin = fpsCam.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 0f));
+       ray = new Ray(rayOrigin, fpsCam.transform.forward);
         if (Physics.Raycast(ray, out hit, 50f) && hit.collider.gameObject.tag == "Box")
         {
             Debug.Log("Raycasting successful");

@@ -153,7 +153,9 @@ public class throwhook : MonoBehaviour
         // Update.
         if (GameManager.instance.gameover == false) {
         // Any touch by an object with one of these tags counts, whether or not it was pulled. The
-        // item is parented to the player, hidden and counted, and the cast state is reset.
+        // item is parented to the player, hidden and counted, and the cast state is reset, unless
+        // another item is still being pulled: that pull goes on.
+        bool pulling = objectfound && collision.transform != hit.transform;
         if (collision.gameObject.tag == "Stone") {
             collision.transform.parent = transform;
             collision.gameObject.SetActive(false);
@@ -220,6 +222,13 @@ public class throwhook : MonoBehaviour
             // Fish gives health instead of adding to a count.
             GameManager.instance.increase_health();
             hook.SetActive(true);
+            }
+            if (pulling) {
+            line.enabled = true;
+            rayisback = false;
+            objectfound = true;
+            gameObject.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController> ().enabled = false;
+            hook.SetActive(false);
             }
         }
 }

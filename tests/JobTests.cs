@@ -81,6 +81,9 @@ public class JobTests
         }
         GameObject fish = Item("Fish");
         Cast(fish.transform.position);
+        Object.Instantiate(Find<objectspawn>().spawnobj[0], PlayerHealth.player.transform.position, fish.transform.rotation);
+        Engine.Frame();
+        Assert.True(game.barrelcount == 2 && Line.enabled && !Walking);
         Play(600, () => !fish.activeSelf);
         Assert.Equal(100f + game.fishhealth, PlayerHealth.player.currentHealth);
     }
@@ -184,9 +187,12 @@ public class JobTests
         TextWriter standard = System.Console.Out;
         StringWriter console = new StringWriter();
         System.Console.SetOut(console);
-        Find<test>().RaycastHit();
+        test thrower = Find<test>();
+        thrower.RaycastHit();
+        thrower.fpsCam.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+        thrower.RaycastHit();
         System.Console.SetOut(standard);
-        Assert.Contains("Raycasting successful", console.ToString());
+        Assert.Single(console.ToString().Split('\n'), line => line.Contains("Raycasting successful"));
         Click(KeyCode.Mouse0);
         Click(KeyCode.Mouse0);
         Rigidbody ball = Assert.Single(Object.FindObjectsOfType<Rigidbody>(), body => body.gameObject.name == "Ball");

@@ -11,6 +11,8 @@ namespace DG.Tweening
 
     public enum RotateMode { LocalAxisAdd }
 
+    public enum LoopType { Restart, Incremental }
+
     public class Tween
     {
         static readonly List<Tween> tweens = new List<Tween>();
@@ -21,6 +23,7 @@ namespace DG.Tweening
         readonly Action<float> apply;
         internal bool playing = true;
         int loops = 1;
+        LoopType loopType;
         float position;
 
         // apply places the target at a time measured from the tween's start, loops included.
@@ -45,15 +48,17 @@ namespace DG.Tweening
             set
             {
                 position = Mathf.Clamp(value, 0f, Duration());
-                apply(position);
+                // Restart begins each later loop from the start again; Incremental carries on.
+                apply(loopType == LoopType.Restart && position > duration ? position % duration : position);
             }
         }
 
         public Tween SetEase(Ease ease) => this;
 
-        public Tween SetLoops(int loops)
+        public Tween SetLoops(int loops, LoopType loopType = LoopType.Restart)
         {
             this.loops = loops;
+            this.loopType = loopType;
             return this;
         }
 
