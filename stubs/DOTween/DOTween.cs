@@ -26,7 +26,8 @@ namespace DG.Tweening
         LoopType loopType;
         float position;
 
-        // apply places the target at a time measured from the tween's start, loops included.
+        // apply places the target at a time measured from the tween's start (from the loop's start for
+        // Restart loops).
         internal Tween(UnityEngine.Object target, float duration, Action<float> apply)
         {
             this.target = target;
@@ -48,7 +49,6 @@ namespace DG.Tweening
             set
             {
                 position = Mathf.Clamp(value, 0f, Duration());
-                // Restart begins each later loop from the start again; Incremental carries on.
                 apply(loopType == LoopType.Restart && position > duration ? position % duration : position);
             }
         }
