@@ -170,7 +170,7 @@ public class throwhook : MonoBehaviour
         if (collision.gameObject.tag == "Grass") {
             collision.transform.parent = transform;
             collision.gameObject.SetActive(false);
-            line.enabled = false;;
+            line.enabled = false;
             rayisback = true;
             objectfound = false;
             collision.gameObject.GetComponent<positionget>().enabled = false;
@@ -182,7 +182,7 @@ public class throwhook : MonoBehaviour
             collision.transform.parent = transform;
             collision.gameObject.SetActive(false);
             line.enabled = false;
-            rayisback = true;;
+            rayisback = true;
             objectfound = false;
             collision.gameObject.GetComponent<positionget>().enabled = false;
             gameObject.GetComponent<UnityStandardAssets.Characters.FirstPerson.FirstPersonController> ().enabled = true;
@@ -214,7 +214,7 @@ public class throwhook : MonoBehaviour
             if (collision.gameObject.tag == "Fish") {
             collision.transform.parent = transform;
             collision.gameObject.SetActive(false);
-            line.enabled = false;;
+            line.enabled = false;
             rayisback = true;
             objectfound = false;
             collision.gameObject.GetComponent<positionget>().enabled = false;
