@@ -6,15 +6,13 @@ public class PlayerHealth : MonoBehaviour
     public float currentHealth;
     public Slider healthSlider;
     public Image death; 
-    float myHealth;
     public static PlayerHealth player;
     void Start()
     {
         // Saved health takes priority over startingHealth, so a resumed game keeps earlier losses.
         if(PlayerPrefs.HasKey("playerhealth"))
         {
-            myHealth = PlayerPrefs.GetFloat("playerhealth");
-            currentHealth = myHealth;
+            currentHealth = PlayerPrefs.GetFloat("playerhealth");
         }
         else
         {

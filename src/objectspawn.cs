@@ -7,7 +7,6 @@ public class objectspawn : MonoBehaviour
 
     public Transform[] spawnpoints;
     
-    GameObject temp;
     public float starting_spawn_time=4f, repeating_spawn_time=8f;
     // Start is called before the first frame update
     void Start()
@@ -35,7 +34,7 @@ public class objectspawn : MonoBehaviour
         // so a blocked point costs a whole interval.
         if(!Physics.CheckSphere(spawnpoints[spawnpointindex].position,0.8f)&& !Physics.CheckCapsule(spawnpoints[spawnpointindex].position,spawnpoints[spawnpointindex].position,0.8f))
         {
-                 temp = Instantiate(spawnobj[objectindex], spawnpoints[spawnpointindex].position, spawnobj[objectindex].transform.rotation);
+                 Instantiate(spawnobj[objectindex], spawnpoints[spawnpointindex].position, spawnobj[objectindex].transform.rotation);
         }
         }
     }

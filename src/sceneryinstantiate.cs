@@ -24,7 +24,7 @@ public class sceneryinstantiate : MonoBehaviour
             {
                     // Activated on every raft entry; an already active whale stays active.
                     jumpingwhale.SetActive(true);
-                    GameObject temp = Instantiate(scenery,sceneryspawnpoint.position,scenery.transform.rotation);
+                    Instantiate(scenery,sceneryspawnpoint.position,scenery.transform.rotation);
                     sceneryspawnpoint.position = sceneryspawnpoint.position + offset;
                     // The parent section is removed 200 seconds after the raft enters, leaving
                     // time to pass it.
