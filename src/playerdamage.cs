@@ -9,13 +9,11 @@ public class playerdamage : MonoBehaviour
     AudioSource audio;
     public float flashSpeed = 5f;
     public Color flashColour = new Color(1f, 0f, 0f, 0.1f);
-    GameObject player_temp;
     public Camera fpscam;
     Color normalcolor,underwatercolor;
     void Start()
     {
         audio = GetComponent<AudioSource>();
-        player_temp = GameObject.FindGameObjectWithTag("Player");
         normalcolor = new Color(0.5f,0.5f,0.5f,0.5f);
         underwatercolor = new Color(0.22f,0.65f,0.77f,0.5f);
        
